@@ -20,6 +20,6 @@ public class GuiTextrResizeMove : MonoBehaviour
 	
 	public void ShowJoyStick()
 	{
-		
+		txtr.enabled = true;
 	}
 }

@@ -213,16 +213,18 @@ public class InappPurchases : MonoBehaviour {
 	public string publicKey = "//DEVELOPER_PUBLIC_KEY//";
 	private string currentID;
 		void Start(){
+		INABManager.initialize(publicKey);
 		}
 void OnEnable() {
-   
+   INABSListener.veryficationEvent += verification;
 }
 
 void OnDisable() {
-   
+   INABSListener.veryficationEvent -= verification;
 }
 public void Buy(string sku) {
 		currentID = sku;
+		INABManager.buyProduct(sku);
 }
 
 private void verify()

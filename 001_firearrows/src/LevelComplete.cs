@@ -20,6 +20,7 @@ public class LevelComplete : MonoBehaviour {
     {
         if(kill >= enemykill[currentlevel])
         {
+            ((GameManagerScript)FindObjectOfType(typeof(GameManagerScript))).complete = true;
         }
     }
 }
