@@ -92,7 +92,9 @@ public static class Host
 			for (Transform t = o.transform.parent; t != null; t = t.parent)
 				depth++;
 			Text text = o.GetComponent<Text>();
-			screen.Append(new string(' ', 2 * depth + 2) + o.name + (o.activeInHierarchy ? "" : " (inactive)") + (text == null ? "" : ": " + text.text) + "\n");
+			GUITexture texture = o.GetComponent<GUITexture>();
+			screen.Append(new string(' ', 2 * depth + 2) + o.name + (o.activeInHierarchy ? "" : " (inactive)") + (text == null ? "" : ": " + text.text)
+				+ (texture == null || !texture.enabled ? "" : " texture at " + texture.pixelInset) + "\n");
 		}
 		foreach (string drawn in GUI.drawn)
 			screen.Append("  gui " + drawn + "\n");
