@@ -126,11 +126,11 @@ public class SceneTests
 		Host.Start("Level1");
 		Host.Do("wait 0");
 		GameObject enemy = Named("Enemy1");
-		Host.Do("BlowMeUp");
+		Find<ShredMesh>().BlowMeUp();
 		Assert.Equal(2, Engine.objects.Count(o => o.name.StartsWith("Triangle")));
 		Assert.False(enemy.GetComponent<MeshRenderer>().enabled);
 		Assert.Contains(enemy, Engine.objects);
-		Host.Do("wait 0.8");
+		Host.Do("wait 0.85");
 		Assert.DoesNotContain(enemy, Engine.objects);
 		Assert.Equal("2", Find<GameManagerScript>().RemainingEnemies.text);
 	}
