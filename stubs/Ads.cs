@@ -1,16 +1,15 @@
 // Stand-in for the ad service (AdsManager with GoogleMobileAds' BannerView): shows no ads, writes a
-// line for each banner shown or hidden and each interstitial, and counts them.
+// line for each banner shown or hidden and each interstitial, and counts the interstitials.
 using System;
 using GoogleMobileAds.Api;
 
 public class AdsManager
 {
 	public static BannerView bannerView = new BannerView();
-	public static int banners, interstitials;
+	public static int interstitials;
 
 	public static void ShowBanner()
 	{
-		banners++;
 		bannerView.Show();
 	}
 

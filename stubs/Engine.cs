@@ -16,7 +16,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Destroy(obj, 0f);
+			Stubs.Engine.doomed.Add(obj as GameObject);
 		}
 
 		public static void Destroy(Object obj, float t)
@@ -188,6 +188,7 @@ namespace Stubs
 		public static Action<string> buildScene = name => { };
 		internal static string nextScene;
 		internal static AsyncOperation loading;
+		internal static readonly List<GameObject> doomed = new List<GameObject>();
 		private static readonly List<(double due, int frame, MonoBehaviour owner, Action act)> timers = new List<(double, int, MonoBehaviour, Action)>();
 		private static List<MonoBehaviour> building;
 		private static double time;
@@ -209,6 +210,7 @@ namespace Stubs
 			foreach (GameObject o in objects.Where(o => o.transform.parent == null).ToList())
 				DestroyNow(o);
 			timers.Clear();
+			doomed.Clear();
 			nextScene = null;
 			loading = null;
 			Application.loadedLevelName = name;
@@ -248,6 +250,8 @@ namespace Stubs
 					Call(b, "OnGUI");
 			GUI.click = null;
 			keys.Clear();
+			doomed.ForEach(DestroyNow);
+			doomed.Clear();
 			if (loading != null && (loading.progress += 0.5f) >= 1)
 				nextScene = loading.scene;
 			if (nextScene != null)

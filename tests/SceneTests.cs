@@ -130,7 +130,7 @@ public class SceneTests
 		Assert.Equal(2, Engine.objects.Count(o => o.name.StartsWith("Triangle")));
 		Assert.False(enemy.GetComponent<MeshRenderer>().enabled);
 		Assert.Contains(enemy, Engine.objects);
-		Host.Do("wait 0.85");
+		Host.Do("wait 0.8");
 		Assert.DoesNotContain(enemy, Engine.objects);
 		Assert.Equal("2", Find<GameManagerScript>().RemainingEnemies.text);
 	}
