@@ -52,7 +52,10 @@ public static class Host
 			if (words[0] == "click" && arg != null)
 				GUI.click = arg;
 			else if (words[0] == "Escape")
+			{
 				Engine.keys.Add(KeyCode.Escape);
+				Engine.Frame(FrameLength);
+			}
 			else if (words[0] == "wait")
 				for (double t = FrameLength; t <= double.Parse(arg, CultureInfo.InvariantCulture) + 1e-6; t += FrameLength)
 					Engine.Frame(FrameLength);

@@ -184,6 +184,7 @@ namespace Stubs
 	{
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		public static string[] scenes = new string[0];
 		public static Action<string> buildScene = name => { };
 		internal static string nextScene;
@@ -249,6 +250,8 @@ namespace Stubs
 				if (Alive(b))
 					Call(b, "OnGUI");
 			GUI.click = null;
+			held.Clear();
+			held.UnionWith(keys);
 			keys.Clear();
 			doomed.ForEach(DestroyNow);
 			doomed.Clear();

@@ -48,9 +48,9 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static bool GetKey(KeyCode key)
+		public static bool GetKeyDown(KeyCode key)
 		{
-			return Stubs.Engine.keys.Contains(key);
+			return Stubs.Engine.keys.Contains(key) && !Stubs.Engine.held.Contains(key);
 		}
 	}
 

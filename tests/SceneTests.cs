@@ -85,6 +85,15 @@ public class SceneTests
 		Host.Start("cityLevelSelection");
 		Host.Do("Escape");
 		Assert.Equal("menuscene", Application.loadedLevelName);
+
+		Host.Start("cityLevelSelection");
+		for (int held = 0; held < 2; held++)
+		{
+			Engine.keys.Add(KeyCode.Escape);
+			Engine.Frame(Host.FrameLength);
+		}
+		Assert.Equal("menuscene", Application.loadedLevelName);
+		Assert.False(Named("QuitPanel").activeSelf);
 	}
 
 	[Fact]
@@ -107,7 +116,7 @@ public class SceneTests
 		Assert.True(game.completePanel.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("level2"));
 		Assert.Contains(game.AudioSourceObject.clip, game.clips.Skip(3).Take(2));
-		Assert.True(AdsManager.interstitials > interstitials);
+		Assert.Equal(interstitials + 1, AdsManager.interstitials);
 		Assert.Equal(0, Time.timeScale);
 
 		Host.Start("Level1");
@@ -157,7 +166,11 @@ public class SceneTests
 		Host.Do("wait 14.8");
 		Assert.Equal(7, Find<TargetHandler>().Targets.Count(t => t.activeSelf));
 		Host.Do("wait 0.2");
-		Assert.Equal(1, Find<TargetHandler>().Targets.Count(t => t.activeSelf));
+		TargetHandler targets = Find<TargetHandler>();
+		Assert.Equal(1, targets.Targets.Count(t => t.activeSelf));
+		for (int i = 0; i < 200 && !targets.Targets[6].activeSelf; i++)
+			Engine.Call(targets, "select");
+		Assert.True(targets.Targets[6].activeSelf);
 	}
 
 	[Fact]

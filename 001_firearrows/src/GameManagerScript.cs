@@ -64,8 +64,8 @@ public class GameManagerScript : MonoBehaviour
 			gameObject.GetComponent<AudioSource>().enabled = false;
 		}
 		
-		// The level is won only when no living enemies and no ragdolls remain.
-		if (Enemy.Length + EnemyDead.Length <= 0)
+		// The level is won only when no living enemies and no ragdolls remain, and only once.
+		if (Enemy.Length + EnemyDead.Length <= 0 && !completePanel.activeSelf)
 		{
 			complete = true;
 		}

@@ -71,7 +71,7 @@ public class MenuGameManager : MonoBehaviour {
 					gameObject.GetComponent<AudioSource> ().enabled = false;
 				}
 			       
-    if(Input.GetKey(KeyCode.Escape))
+    if(Input.GetKeyDown(KeyCode.Escape))
 			{
                 if (Application.loadedLevelName.Contains("menuscene"))
                     {

@@ -15,7 +15,7 @@ public class TargetHandler : MonoBehaviour {
 		for (i = 0; i <= 6; i++) {
 			Targets [i].SetActive (false);
 		}
-		i = Random.Range (0, 6);
+		i = Random.Range (0, 7);
 		Targets [i].SetActive (true);
 		// Invoke looks the method up by name, so renaming select stops the timer.
 		Invoke ("select", 15f);

@@ -64,6 +64,7 @@ namespace firearrows
                     // Pieces vanish at random times between 0 and 5 seconds, so they do not all
                     // disappear at once.
                     Destroy(GO, Random.Range(0.0f, 5.0f));
+                    Destroy(mesh, 5.0f);
                 }
             }
             // The original is hidden immediately but is destroyed 0.8 seconds later.
