@@ -198,6 +198,7 @@ namespace Stubs
 		public static void Reset()
 		{
 			Load(null);
+			held.Clear();
 			PlayerPrefs.values.Clear();
 			Time.timeScale = 1;
 		}
