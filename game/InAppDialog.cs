@@ -84,9 +84,9 @@ public class InAppDialog : MonoBehaviour
 			log_message = "[setupFinished] FAIL : " + result.message;
 	}
 
-	void purchaseFail(INABResult msg)
+	void purchaseFail(INABResult result)
 	{
-		log_message = "[getPurchase] FAIL : " + msg.message;
+		log_message = "[getPurchase] FAIL : " + result.message;
 	}
 
 	void skuDetails(List<INABSkuDetail> skudetails)
@@ -107,21 +107,21 @@ public class InAppDialog : MonoBehaviour
 		log_message = "[buyIndent] OK : " + product.token;
 	}
 
-	void buyProductFail(INABResult message)
+	void buyProductFail(INABResult result)
 	{
-		log_message = "[buyIndent] FAIL : " + message.code + " : " + message.message;
+		log_message = "[buyIndent] FAIL : " + result.code + " : " + result.message;
 	}
 
-	void consumeProduct(INABPurchase msg)
+	void consumeProduct(INABPurchase purchase)
 	{
-		log_message = "[consume] OK : " + msg;
+		log_message = "[consume] OK : " + purchase;
 	}
 
-	void consumeProductFail(INABResult msg)
+	void consumeProductFail(INABResult result)
 	{
 		// This appends instead of replacing, so that several failed consumes from one button press
 		// all show; the Consume button clears the log first.
-		log_message += "[consume] FAIL : " + msg.code + " : " + msg.message + "\n";
+		log_message += "[consume] FAIL : " + result.code + " : " + result.message + "\n";
 	}
 
 
@@ -180,14 +180,14 @@ public class InAppDialog : MonoBehaviour
 		GUILayout.BeginVertical();
 		
 		// The bridge is called only when a toggle actually changes, not on every OnGUI pass.
-		bool oldVerify = isVerify;
+		bool oldValue = isVerify;
 		isVerify = GUILayout.Toggle(isVerify, "Auto Verification", GUILayout.MinHeight(30));
-		if(isVerify != oldVerify)
+		if(isVerify != oldValue)
 			INABManager.setAutoVerifySignature(isVerify);
 		
-		oldVerify = isDebug;
+		oldValue = isDebug;
 		isDebug = GUILayout.Toggle(isDebug, "Enable Debug", GUILayout.MinHeight(30));
-		if(isDebug != oldVerify)
+		if(isDebug != oldValue)
 			INABManager.enableDebug(isDebug);
 		
 		GUILayout.BeginHorizontal();

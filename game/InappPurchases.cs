@@ -91,7 +91,7 @@ public class INABSListener : MonoBehaviour {
 
     public void getSkuDetails(string json) {
         if(INABSListener.getSkuDetailsEvent != null) {
-            List<INABSkuDetail> skuList = INABSkuDetail.listPurchases(json);
+            List<INABSkuDetail> skuList = INABSkuDetail.listSkuDetails(json);
             INABSListener.getSkuDetailsEvent(skuList);
         }
     }
@@ -130,13 +130,13 @@ public class INABSkuDetail {
         return this.itemType == "subs";
     }
     
-    public static List<INABSkuDetail> listPurchases(string json) {
+    public static List<INABSkuDetail> listSkuDetails(string json) {
         List<INABSkuDetail> array = new List<INABSkuDetail>();
-        JSONObject purchaseInventoryData = new JSONObject(json);
+        JSONObject skuDetailsData = new JSONObject(json);
         
-        foreach (JSONObject purchase in purchaseInventoryData.list)
+        foreach (JSONObject skuDetail in skuDetailsData.list)
         {
-            Dictionary<string, string> collection = purchase.ToDictionary();
+            Dictionary<string, string> collection = skuDetail.ToDictionary();
             
             if (collection != null)
             {
