@@ -36,9 +36,9 @@ public class Loading : MonoBehaviour {
 		if (async != null)
 			Debug.Log(""+async.progress);
 	}
-	IEnumerator LoadALevel(int levelName)
+	IEnumerator LoadALevel(int levelIndex)
   {
- async = Application.LoadLevelAsync(levelName);
+ async = Application.LoadLevelAsync(levelIndex);
 
   
 yield return new WaitForSeconds(async.progress);
@@ -50,9 +50,9 @@ yield return new WaitForSeconds(async.progress);
         if(async != null) {
          
 
-            GUI.DrawTexture(new Rect(screenWidth / 7 - 100 , screenHeight / 1 - 60, 920f * async.progress,20),fullProgressBar);
+            GUI.DrawTexture(new Rect(screenWidth / 7 - 100 , screenHeight - 60, 920f * async.progress,20),fullProgressBar);
 
-             GUI.DrawTexture(new Rect(screenWidth / 7 - 100 , screenHeight / 1 - 60, 800f * async.progress,20),halfProgressBar);
+             GUI.DrawTexture(new Rect(screenWidth / 7 - 100 , screenHeight - 60, 800f * async.progress,20),halfProgressBar);
             
         }
  
