@@ -56,11 +56,11 @@ namespace firearrows
         /// </summary>
         public static Vector3 RandomizeAim(Vector3 target, int accuracy)
         {
-            int i = (100 - accuracy) * 4;
+            int spread = (100 - accuracy) * 4;
 
-            Vector3 newTarget = new Vector3(target.x + Random.Range(-i, i) / 100f,
-                target.y + Random.Range(-i, i) / 100f,
-                target.z + Random.Range(-i, i) / 100f);
+            Vector3 newTarget = new Vector3(target.x + Random.Range(-spread, spread) / 100f,
+                target.y + Random.Range(-spread, spread) / 100f,
+                target.z + Random.Range(-spread, spread) / 100f);
 
             return newTarget;
 
