@@ -19,7 +19,7 @@ public class shakerJS : MonoBehaviour {
 			shake -= Time.deltaTime * decreaseFactor;
 		 }else{
 			shake = 0;
-			transform.localPosition=new Vector3(0,0,0);
+			transform.localPosition=Vector3.zero;
 		}
 	}
 }
